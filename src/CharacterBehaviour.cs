@@ -28,6 +28,8 @@ public abstract class CharacterBehaviour : MonoBehaviour
     // Run AIUpdate once every m_TimeBetweenUpdates seconds
 	public void Update()
 	{
+		// Reset each frame, as in NPC.Update, because Character.LateUpdate multiplies it down by coldness.
+		m_Character.m_Speed = 1.5f;
 		m_TimeSinceLastUpdate += Time.deltaTime;
 		if (m_TimeSinceLastUpdate >= m_TimeBetweenUpdates)
 		{

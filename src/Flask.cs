@@ -17,5 +17,6 @@ public class Flask : FlammableItem {
 		StartCoroutine(c.PlayAnimation("Drink"));
 		c.audio.clip = c.drink;
 		c.audio.Play();
+		c.m_WarmthMeter.drunkenness();
 	}
 }

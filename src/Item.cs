@@ -117,6 +117,10 @@ public class Item : MonoBehaviour {
 		inUse = false;
 	}
 	
+	public void playPickUpSound() {
+		audio.PlayOneShot(pickUpSound);
+	}
+	
 	// Pickup area
 	
 	void OnMouseDown() {

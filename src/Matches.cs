@@ -10,7 +10,19 @@ public class Matches : Item
 		desc = "A box containing "+numMatches+" matches.";
     }
 	
-	
+	/// <summary>
+	/// Strikes one match while none burns; the match ends the use when it goes out.
+	/// </summary>
+	public override void use(Character c)
+	{
+		if (!inUse && numMatches > 0)
+		{
+			inUse = true;
+			numMatches--;
+			Transform struck = Instantiate(match, transform.position, transform.rotation) as Transform;
+			struck.GetComponent<SingleMatch>().matchbox = this;
+		}
+	}
 	
 	public override void endUse()
 	{

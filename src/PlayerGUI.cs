@@ -66,6 +66,15 @@ public class PlayerGUI : MonoBehaviour {
 				Time.timeScale = 1.0f;
 				}
 				break;
+			case KeyCode.Space:
+				if ( slot.hasItem() )
+				{
+					slot.item().use(m_Character);
+				}
+				break;
+			case KeyCode.H:
+				m_Character.m_Surrendering = true;
+				break;
 			default:
 				break;
 			}
