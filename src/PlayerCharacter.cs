@@ -57,9 +57,11 @@ public class PlayerCharacter : Character
 		m_Speed = Input.GetAxis("Vertical") * 1.5f;
 		
 		if(!stopMovement){
-			// Target is one unit ahead; skipped for the single frame after StopAllMovement, whose
-			// flag is cleared below.
+			// Target is one unit ahead; for the single frame after StopAllMovement, whose flag is
+			// cleared below, it is her own position, so she stands still.
 			m_Destination = transform.position + transform.forward;
+		}else{
+			m_Destination = transform.position;
 		}
 		
 		if ( m_SpeedMode == true )
