@@ -101,7 +101,7 @@ public static class Levels
 		Renderer look = o.AddComponent<Renderer>();
 		look.material = new Material();
 		CapsuleCollider body = o.AddComponent<CapsuleCollider>();
-		body.height = 2; // reaches 0.1 below the ground, into the low triggers of fires and the fireplace
+		body.height = 1.8f;
 		o.AddComponent<Rigidbody>().isKinematic = true;
 		o.AddComponent<WarmthMeter>();
 		o.AddComponent<ItemSlot>().rightHand = Make("RightHand", o.transform.position + o.transform.rotation * new Vector3(0.3f, 0, 0.2f), o.transform).transform;
@@ -206,12 +206,12 @@ public static class Levels
 		fire.tag = "Fire";
 		fire.AddComponent<Fire>();
 		fire.AddComponent<FireCursor>();
-		// Rays count triggers, so the triggers reach only 0.1 above the ground: a character's ray down
-		// would lift it onto a higher one.
+		// Rays count triggers, so the triggers reach from below the ground to above a character's
+		// middle: its ray down starts inside them and skips them, where one from above would lift it.
 		BoxCollider heat = fire.AddComponent<BoxCollider>();
 		heat.isTrigger = true;
-		heat.size = new Vector3(3, 1, 3);
-		heat.center = new Vector3(0, -0.4f, 0);
+		heat.size = new Vector3(3, 1.5f, 3);
+		heat.center = new Vector3(0, 0.25f, 0);
 		GameObject flames = Make("Flames", Vector3.zero, fire.transform);
 		flames.AddComponent<ParticleEmitter>();
 		flames.AddComponent<Renderer>();
@@ -226,8 +226,8 @@ public static class Levels
 		hearth.m_FireAmbient = Sound("fire crackle", 10);
 		BoxCollider grate = fireplace.AddComponent<BoxCollider>();
 		grate.isTrigger = true;
-		grate.size = new Vector3(0.8f, 0.6f, 0.8f);
-		grate.center = new Vector3(0, -0.2f, 0);
+		grate.size = new Vector3(0.8f, 1.5f, 0.8f);
+		grate.center = new Vector3(0, 0.25f, 0);
 
 		GameObject home = (GameObject)Object.Instantiate(fire, At(12, 0, 0), Quaternion.identity);
 		home.name = "Home Fire";

@@ -51,8 +51,17 @@ static class Play
 		Do("wait 0.02");
 	}
 
+	/// <summary>Puts the player that far from the object, which lies straight ahead of her.</summary>
+	public static void Near(string name, float distance)
+	{
+		Transform target = GameObject.Find(name).transform, player = GameObject.Find("Player").transform;
+		Vector3 place = target.position - player.forward * distance;
+		player.position = new Vector3(place.x, 0.9f, place.z);
+		Do("wait 0.02");
+	}
+
 	/// <summary>Lays the item on the ground that far ahead of the player.</summary>
-	public static Item Bring(string name, float distance = 1.5f)
+	public static Item Bring(string name, float distance = 1.2f)
 	{
 		Transform player = GameObject.Find("Player").transform;
 		Item item = Get<Item>(name);
@@ -69,4 +78,7 @@ static class Play
 		Assert.Same(item, GameObject.Find("Player").GetComponent<ItemSlot>().item());
 		return item;
 	}
+
+	/// <summary>Whether the last frame drew that.</summary>
+	public static bool Shows(string drawn) { return Engine.Screen().Exists(line => line.StartsWith(drawn)); }
 }
