@@ -175,7 +175,7 @@ public class Character : MonoBehaviour
 				transform.position = m_Step;
 			}
 			
-			if(m_FaceMovingDirection  && m_SittingDown == false){ //If we would face the moving direction and we aren't sitting down.
+			if(m_FaceMovingDirection  && (m_SittingDown == false || m_DestinationTransform != null)){ //If we would face the moving direction and we aren't sitting down, or are watching a transform.
 				if(m_DestinationTransform == null){ //And the destination is null
 					//LookAt function call requires you to not pass y ...  or your going to be pointing down at it. 
 					Vector3 lookAt =  m_Destination;

@@ -43,11 +43,13 @@ static class Play
 	/// <summary>Clears what was printed so far.</summary>
 	public static void Forget() { output.GetStringBuilder().Clear(); }
 
-	/// <summary>Puts the player that far in front of the character, where he can see her.</summary>
-	public static void Facing(string name, float distance)
+	/// <summary>Turns the character to the player and puts her that far in front of him, where they see each other.</summary>
+	public static void Meet(string name, float distance)
 	{
-		Transform character = GameObject.Find(name).transform;
-		GameObject.Find("Player").transform.position = character.position + character.forward * distance;
+		Transform character = GameObject.Find(name).transform, player = GameObject.Find("Player").transform;
+		character.rotation = Quaternion.LookRotation(-player.forward);
+		Vector3 place = character.position + character.forward * distance;
+		player.position = new Vector3(place.x, 0.9f, place.z);
 		Do("wait 0.02");
 	}
 

@@ -113,13 +113,13 @@ public class PlayerTests
 	{
 		PlayerCharacter player = Play.Game();
 		player.m_WarmthMeter.warmthUnits = 2;
-		Play.Facing("Home Fire", 0.5f);
+		Play.Near("Home Fire", 0.5f);
 		Play.Do("wait 0.3");
 		Assert.InRange(player.m_WarmthMeter.warmthUnits, 4, 5.2f);
-		Play.Facing("Home Fire", 3);
+		Play.Near("Home Fire", 3);
 		Play.Do("wait 0.1");
 		Assert.False(player.m_WarmthMeter.warm);
-		Play.Facing("Home Fire", 0.5f);
+		Play.Near("Home Fire", 0.5f);
 		Assert.True(player.m_WarmthMeter.warm);
 		Play.Get<Fire>("Home Fire").fuel = 0.001f;
 		Play.Do("wait 0.1");
