@@ -13,6 +13,7 @@ public class Flask : FlammableItem {
 	}
 	
 	public override void use(Character c) {
+		inUse = true;
 		// The drink clip replaces whatever clip the character's audio had before.
 		StartCoroutine(c.PlayAnimation("Drink"));
 		c.audio.clip = c.drink;
