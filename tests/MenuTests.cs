@@ -117,4 +117,35 @@ public class MenuTests
 		Play.Start(3, "point slide 1", "click", "wait 0.04");
 		Assert.Contains("level 1", Play.Output);
 	}
+
+	[Fact]
+	public void TheEndingShowsTheCoverBirdAndNameForTheNumberSavedThenReturnsToTheMenu()
+	{
+		Play.Start(2);
+		GlobalVars.numSaved = 3;
+		GUITexture end = Play.Get<GUITexture>("end");
+		Play.Do("wait 1");
+		Assert.Equal("blank", end.texture.name);
+		Assert.InRange(end.color.a, 0.45f, 0.55f);
+		Play.Do("wait 2.5");
+		Assert.Equal("album cover for 3 saved", end.texture.name);
+		Assert.InRange(end.color.a, 0.95f, 1);
+		Play.Do("wait 4");
+		Assert.Equal("bird for 3 saved", end.texture.name);
+		Play.Do("wait 4");
+		Assert.Equal("bird's name for 3 saved", end.texture.name);
+		Play.Do("wait 4");
+		Assert.InRange(Play.Get<GUITexture>("bg").color.a, 0.2f, 0.8f);
+		Play.Do("wait 2");
+		Assert.Contains("level 0", Play.Output);
+		Assert.Equal(-4400, Play.Get<GUITexture>("menu").pixelInset.x);
+	}
+
+	[Fact]
+	public void AClickOnTheEndingReturnsToTheMenuAtOnce()
+	{
+		Play.Start(2, "point end", "click", "wait 0.04");
+		Assert.Contains("level 0", Play.Output);
+		Assert.False(GlobalVars.scrollMenu);
+	}
 }

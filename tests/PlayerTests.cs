@@ -126,4 +126,18 @@ public class PlayerTests
 		Assert.False(player.m_WarmthMeter.warm);
 		Assert.Null(GameObject.Find("Home Fire"));
 	}
+
+	[Fact]
+	public void WhenSavedPlusDeadReachEightTheGameFadesOutToTheEnding()
+	{
+		Play.Game("wait 2");
+		GlobalVars.numDead = 6;
+		Play.Do("wait 1");
+		Assert.DoesNotContain(Engine.Screen(), line => line.StartsWith("draw blank"));
+		GlobalVars.numDead = 7;
+		Play.Do("wait 10");
+		Assert.Contains(Engine.Screen(), line => line.StartsWith("draw blank"));
+		Play.Do("wait 10.5");
+		Assert.Contains("level 2", Play.Output);
+	}
 }
