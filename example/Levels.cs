@@ -216,7 +216,7 @@ public static class Levels
 		flames.AddComponent<ParticleEmitter>();
 		flames.AddComponent<Renderer>();
 		Make("Firelight", Vector3.up, fire.transform).AddComponent<Light>();
-		fire.active = false;
+		fire.SetActiveRecursively(false);
 
 		GameObject fireplace = Make("Fireplace", At(3.2f, 0.3f, 0));
 		fireplace.tag = "Fireplace";

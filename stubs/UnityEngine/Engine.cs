@@ -257,7 +257,7 @@ namespace UnityEngine
 					Wake(o);
 		}
 
-		/// <summary>Clones the original's game object and children; each component is a new one of its type with the original's public fields.</summary>
+		/// <summary>Clones the original's game object and children, all active; each component is a new one of its type with the original's public fields.</summary>
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
@@ -266,7 +266,6 @@ namespace UnityEngine
 			try
 			{
 				copy = Copy(source, null);
-				copy.m_Active = true;
 				if (position.HasValue)
 					copy.transform.position = position.Value;
 				if (rotation.HasValue)
@@ -283,7 +282,6 @@ namespace UnityEngine
 		{
 			GameObject copy = new GameObject(source.name + (parent == null ? "(Clone)" : ""));
 			copy.tag = source.tag;
-			copy.m_Active = source.m_Active;
 			copy.transform.parent = parent;
 			copy.transform.localPosition = source.transform.localPosition;
 			copy.transform.localRotation = source.transform.localRotation;
