@@ -10,6 +10,7 @@ public class Matches : Item
 		desc = "A box containing "+numMatches+" matches.";
     }
 	
+	
 	/// <summary>
 	/// Strikes one match while none burns; the match ends the use when it goes out.
 	/// </summary>

@@ -50,7 +50,7 @@ public class ItemTests
 	}
 
 	[Fact]
-	public void ADropBehindThePlayerOrOutOfReachDoesNothing()
+	public void AClickOnTheGroundOutOfReachDropsNothing()
 	{
 		PlayerCharacter player = Play.Game();
 		Play.Hold("log");
