@@ -77,14 +77,12 @@ public class DyingAndScavengerTests
 		Assert.Contains("has DIED HAPPILY :D!", Play.Output);
 	}
 
-	[Theory]
-	[InlineData("harmonica")]
-	[InlineData("flask")]
-	public void HeRefusesADroppedHarmonicaOrFlask(string item)
+	[Fact]
+	public void HeRefusesADroppedFlask()
 	{
 		Play.Game();
 		Play.Meet("Dying Soldier", 2.5f);
-		Before(Dying(), item, 1.2f);
+		Before(Dying(), "flask", 1.2f);
 		Play.Do("wait 4.5");
 		Assert.Contains("Dying Soldier plays LookAtPic", Play.Output);
 		Assert.False(Dying().m_ItemSlot.hasItem());

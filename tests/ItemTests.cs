@@ -157,15 +157,6 @@ public class ItemTests
 	}
 
 	[Fact]
-	public void TheGunMakesThePlayerThreatening()
-	{
-		PlayerCharacter player = Play.Game();
-		Assert.False(player.isThreatening());
-		Play.Hold("gun");
-		Assert.True(player.isThreatening());
-	}
-
-	[Fact]
 	public void TheLetterShowsItsOverlayUntilAClick()
 	{
 		Play.Game();

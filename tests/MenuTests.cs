@@ -30,15 +30,6 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void ComingBackFromTheGameStartsAtTheEnd()
-	{
-		Play.Start(1, "wait 2.5", "point Quit", "click", "wait 0.1");
-		Assert.Contains("level 0", Play.Output);
-		Assert.Equal(-4400, Inset("menu").x);
-		Assert.True(GameObject.Find("credits button").active);
-	}
-
-	[Fact]
 	public void PlayFadesTheIntroUpAndDownAndStartsANewGame()
 	{
 		AtTheEnd("wait 2", "point start", "click", "wait 3");

@@ -29,7 +29,8 @@ public class PlayerTests
 		Play.Start(1, "wait 2.5", "point Quit", "click", "wait 0.1");
 		Assert.Contains("level 0", Play.Output);
 		Assert.Equal(1, Time.timeScale);
-		Assert.False(GlobalVars.scrollMenu);
+		Assert.Equal(-4400, Play.Get<GUITexture>("menu").pixelInset.x);
+		Assert.True(GameObject.Find("credits button").active);
 	}
 
 	[Fact]

@@ -93,8 +93,7 @@ namespace UnityEngine
 			Time.now += Time.deltaTime;
 			Time.sinceLoad += Time.deltaTime;
 			Input.BeginFrame();
-			List<MonoBehaviour> all = Behaviours();
-			foreach (MonoBehaviour b in all)
+			foreach (MonoBehaviour b in Behaviours())
 				if (Live(b) && !b.m_Started)
 				{
 					b.m_Started = true;
