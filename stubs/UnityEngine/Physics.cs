@@ -195,7 +195,7 @@ namespace UnityEngine
 				Engine.Deliver(b.gameObject, message, a);
 		}
 
-		/// <summary>Falls at 9.81 m/s^2 until its box rests on top of a collider that is not a trigger.</summary>
+		/// <summary>Falls at 9.81 m/s^2 until its box rests on top of a collider that is not a trigger and that its middle is above.</summary>
 		static void Fall(Rigidbody body, List<Collider> live)
 		{
 			Transform t = body.transform;
@@ -207,7 +207,7 @@ namespace UnityEngine
 			{
 				Vector3 cmin = c.Min, cmax = c.Max;
 				if (!c.isTrigger && c.gameObject != body.gameObject && min.x < cmax.x && max.x > cmin.x && min.z < cmax.z && max.z > cmin.z
-					&& min.y >= cmax.y - 1e-3f && min.y - drop <= cmax.y)
+					&& (min.y + max.y) / 2 >= cmax.y && min.y - drop <= cmax.y)
 					rest = Math.Max(rest, cmax.y);
 			}
 			if (rest > float.NegativeInfinity)
