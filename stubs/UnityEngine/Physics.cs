@@ -167,11 +167,12 @@ namespace UnityEngine
 				if (c is Rigidbody body && !body.m_Gone && body.gameObject.m_Active && body.useGravity && !body.isKinematic)
 					Fall(body, live);
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+			bool[] bodied = live.ConvertAll(HasBody).ToArray();
 			for (int i = 0; i < live.Count; i++)
 				for (int j = i + 1; j < live.Count; j++)
 				{
 					Collider a = live[i], b = live[j];
-					if (a.gameObject != b.gameObject && (a.isTrigger || b.isTrigger) && (HasBody(a) || HasBody(b)) && Overlap(a, b))
+					if (a.gameObject != b.gameObject && (a.isTrigger || b.isTrigger) && (bodied[i] || bodied[j]) && Overlap(a, b))
 						now.Add((a, b));
 				}
 			foreach ((Collider a, Collider b) in now)
@@ -189,10 +190,10 @@ namespace UnityEngine
 
 		static void Tell(Collider a, Collider b, string message)
 		{
-			if (a && b)
-				Engine.Deliver(a.gameObject, message, b);
-			if (a && b)
-				Engine.Deliver(b.gameObject, message, a);
+			if (!a || !b)
+				return;
+			Engine.Deliver(a.gameObject, message, b);
+			Engine.Deliver(b.gameObject, message, a);
 		}
 
 		/// <summary>Falls at 9.81 m/s^2 until its box rests on top of a collider that is not a trigger and that its middle is above.</summary>
