@@ -28,7 +28,8 @@ public class Matches : Item
 	public override void endUse()
 	{
 		base.endUse();
-		// Pickup parents the box to the hand, so this snaps it to the hand's origin.
-		transform.localPosition = new Vector3(0,0,0);
+		// Snaps a held box to the origin of the hand it follows; a box that nothing holds stays where it is.
+		if (followObject)
+			transform.position = followObject.position;
 	}
 }

@@ -34,19 +34,24 @@ public class ItemTests
 		Assert.False(player.m_ItemSlot.hasItem());
 	}
 
-	[Fact]
-	public void AClickOnTheGroundAheadDropsTheHeldItemWhichFalls()
+	[Theory]
+	[InlineData("log")]
+	[InlineData("matches")]
+	public void AClickOnTheGroundAheadDropsTheHeldItemWhichFallsUnderHerHand(string name)
 	{
 		PlayerCharacter player = Play.Game();
-		Item log = Play.Hold("log");
+		Item item = Play.Hold(name);
+		player.transform.position = new Vector3(2, 0.9f, -2);
 		Play.Do("mouse 400 200", "wait 0.1");
 		Assert.True(Play.Shows("draw drop cursor"));
 		Play.Do("click", "wait 0.1");
 		Assert.False(player.m_ItemSlot.hasItem());
-		Assert.Contains("sound log drop", Play.Output);
-		Assert.InRange(log.transform.position.y, 0.3f, 0.9f);
+		Assert.Contains("sound " + name + " drop", Play.Output);
+		Assert.InRange(item.transform.position.y, 0.3f, 0.9f);
 		Play.Do("wait 1");
-		Assert.InRange(log.transform.position.y, 0.149f, 0.151f);
+		Assert.InRange(item.transform.position.y, 0.149f, 0.151f);
+		Vector3 apart = item.transform.position - player.transform.position;
+		Assert.InRange(new Vector3(apart.x, 0, apart.z).magnitude, 0f, 0.5f);
 	}
 
 	[Fact]
