@@ -70,6 +70,10 @@ namespace UnityEngine
 					lines.Add("gui " + g.name + ": " + Named(g.texture) + " " + g.GetScreenRect() + " " + g.color);
 				else if (c is Renderer r)
 					lines.Add(r.name + " at " + r.transform.position + (r.material == null ? "" : " showing " + Named(r.material.mainTexture) + " " + r.material.color));
+				else if (c is ParticleEmitter e)
+					lines.Add(e.name + " at " + e.transform.position + " size " + e.maxSize.ToString("F2"));
+				else if (c is Light l)
+					lines.Add(l.name + " at " + l.transform.position + " intensity " + l.intensity.ToString("F2"));
 			}
 			return lines;
 		}
