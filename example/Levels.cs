@@ -206,12 +206,14 @@ public static class Levels
 		fire.tag = "Fire";
 		fire.AddComponent<Fire>();
 		fire.AddComponent<FireCursor>();
-		// Rays count triggers, so the triggers reach from below the ground to above a character's
-		// middle: its ray down starts inside them and skips them, where one from above would lift it.
+		// Rays count triggers, so the triggers reach from below the ground to above the middle of a
+		// character standing on an item (1.2): its ray down starts inside them and skips them, where
+		// one from above would lift it. The fireplace's stays low enough for the pointer's ray to the
+		// ground beyond it to pass over it.
 		BoxCollider heat = fire.AddComponent<BoxCollider>();
 		heat.isTrigger = true;
-		heat.size = new Vector3(3, 1.5f, 3);
-		heat.center = new Vector3(0, 0.25f, 0);
+		heat.size = new Vector3(3, 3, 3);
+		heat.center = new Vector3(0, 1, 0);
 		GameObject flames = Make("Flames", Vector3.zero, fire.transform);
 		flames.AddComponent<ParticleEmitter>();
 		flames.AddComponent<Renderer>();
@@ -226,8 +228,8 @@ public static class Levels
 		hearth.m_FireAmbient = Sound("fire crackle", 10);
 		BoxCollider grate = fireplace.AddComponent<BoxCollider>();
 		grate.isTrigger = true;
-		grate.size = new Vector3(0.8f, 1.5f, 0.8f);
-		grate.center = new Vector3(0, 0.25f, 0);
+		grate.size = new Vector3(0.8f, 1.8f, 0.8f);
+		grate.center = new Vector3(0, 0.4f, 0);
 
 		GameObject home = (GameObject)Object.Instantiate(fire, At(12, 0, 0), Quaternion.identity);
 		home.name = "Home Fire";

@@ -129,6 +129,20 @@ public class PlayerTests
 	}
 
 	[Fact]
+	public void SheKeepsWarmingWhileSheWalksOverAnItemLyingInALitFire()
+	{
+		PlayerCharacter player = Play.Game();
+		Play.Near("Home Fire", 1);
+		Play.Bring("torch", 1);
+		Play.Do("axis Vertical 1", "wait 0.67");
+		Assert.InRange(player.transform.position.y, 1.19f, 1.21f);
+		Assert.True(player.m_WarmthMeter.warm);
+		Play.Do("wait 0.4", "axis Vertical 0", "wait 0.5");
+		Assert.InRange(player.transform.position.y, 0.89f, 0.91f);
+		Assert.True(player.m_WarmthMeter.warm);
+	}
+
+	[Fact]
 	public void WhenSavedPlusDeadReachEightTheGameFadesOutToTheEnding()
 	{
 		Play.Game("wait 2");
