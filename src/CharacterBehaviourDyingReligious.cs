@@ -134,7 +134,7 @@ public class CharacterBehaviourDyingReligious : CharacterBehaviour
 	
 	
 	/// <summary>
-	/// Dead characters still fall through to the reaction branches below.
+	/// Dead characters run only their death action.
 	/// </summary>
 	public override void AIUpdate()
 	{
@@ -148,6 +148,7 @@ public class CharacterBehaviourDyingReligious : CharacterBehaviour
 			{
 				m_Death.UpdateAction();
 			}
+			return;
 		}
 		
 		
@@ -172,10 +173,10 @@ public class CharacterBehaviourDyingReligious : CharacterBehaviour
 					//action pray (animation and sfx)
 					//play pray audio sfx
 					m_Character.m_ShouldPlayIdleWalkRunAnimation = false;
-					// Praying keeps m_active true, so the pray animation and sound restart on
-					// every AI tick while the crucifix is held.
+					// Praying ends the reactions: m_active stays false, so he prays once.
 					m_praying = true;
 					m_happy = true;
+					m_active = false;
 					
 					m_Character.m_XFade.CrossFade("Pray");
 					AudioSource.PlayClipAtPoint(sfxPray, m_Character.transform.position);
@@ -235,9 +236,8 @@ public class CharacterBehaviourDyingReligious : CharacterBehaviour
 			// branch.
 			if(!m_praying)
 			{
-				// Time.deltaTime is one frame's time, not the time between AI ticks, so the wait
-				// lasts longer than 4 seconds unless AIUpdate runs every frame.
-				m_Timer += Time.deltaTime;
+				// Each AI tick adds the time since the last one: at least a frame, or the tick interval.
+				m_Timer += Mathf.Max(Time.deltaTime, m_TimeBetweenUpdates);
 				
 				if(m_Timer > ACTIVE_TIME)
 				{

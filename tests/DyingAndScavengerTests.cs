@@ -26,6 +26,19 @@ public class DyingAndScavengerTests
 		Play.Do("wait 0.1");
 		Assert.Contains("Dying Soldier (Character) has DIED NORMALLY :(!", Play.Output);
 		Assert.Equal(1, GlobalVars.numDead);
+		Play.Forget();
+		Play.Do("wait 4.5");
+		Assert.DoesNotContain("sound dying", Play.Output);
+	}
+
+	[Fact]
+	public void HeWaitsFourSecondsBetweenReactionsThoughHeThinksLessOften()
+	{
+		Play.Game();
+		Dying().GetComponent<CharacterBehaviourDyingReligious>().m_TimeBetweenUpdates = 0.5f;
+		Play.Forget();
+		Play.Do("wait 5");
+		Assert.Contains("sound dying moan", Play.Output);
 	}
 
 	[Fact]
@@ -70,7 +83,7 @@ public class DyingAndScavengerTests
 		Before(Dying(), "harmonica", 1.2f);
 		Play.Do("wait 4.5");
 		Assert.Contains("Dying Soldier plays Pray", Play.Output);
-		Assert.Contains("sound dying prayer", Play.Output);
+		Assert.Equal(1, Play.Output.Split("sound dying prayer").Length - 1);
 		Assert.DoesNotContain("Dying Soldier plays LookAtPic", Play.Output);
 		Dying().m_WarmthMeter.warmthUnits = 0.001f;
 		Play.Do("wait 0.1");

@@ -146,6 +146,8 @@ namespace UnityEngine
 		public const float Rad2Deg = 180 / MathF.PI;
 
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
+
+		public static float Max(float a, float b) { return a > b ? a : b; }
 	}
 
 	/// <summary>One seeded generator, reset when a run starts, so that a run repeats exactly.</summary>
