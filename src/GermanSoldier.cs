@@ -101,7 +101,7 @@ public class GermanSoldier : NPC
 			//1. Check if NPC can see destination position. 
 			//2. Check limit of location
 			
-			if (!m_Character.CanSee(m_Character.m_Destination + Vector3.up * 0.25f) || ((m_NpcLimit.position - transform.position).magnitude > wanderDistance)) {
+			if (!m_Character.CanSee(m_Character.m_Destination + Vector3.up * 0.25f) || ((m_NpcLimit.position - m_Character.m_Destination).magnitude > wanderDistance)) {
 				//If he can't see it go back to where you previously were.
 				m_Character.setDestination(m_PreviousWanderLocation);
 			}
@@ -123,7 +123,6 @@ public class GermanSoldier : NPC
 			// Undoes the m_TimeBetweenUpdates++ in takeItem, so the AmIAlone tick after a gift
 			// comes one step later.
 			m_TimeBetweenUpdates--;
-			GameObject.Find("Player").GetComponent<PlayerCharacter>().m_IsBeingFollowed = false;
 			// An empty m_ItemToLookFor means no item is wanted; the gift is always dropped.
 			if(m_ItemToLookFor == string.Empty){ //if it doesn't matter what the item is just drop it.
 				m_ItemSlot.drop();
@@ -138,6 +137,9 @@ public class GermanSoldier : NPC
 					if(GameObject.Find("Player").GetComponent<PlayerCharacter>().m_IsBeingFollowed){
 						m_CurrentAction = m_ActionHead;
 					}else{
+						// Claims the player, as a soldier who fetched his item does below.
+						m_CharacterToInteractWith = GameObject.Find("Player").GetComponent<PlayerCharacter>();
+						((PlayerCharacter)m_CharacterToInteractWith).m_IsBeingFollowed = true;
 						m_Character.m_StuckInPlace = false;
 						m_Character.m_SittingDown = false;
 						m_CurrentAction = FollowCharacter;
@@ -352,9 +354,10 @@ public class GermanSoldier : NPC
 		m_Character.m_ShouldPlayIdleWalkRunAnimation = false;
 		m_Character.m_XFade.CrossFade("PickUp");
 		
-		m_Timer += Time.deltaTime;
+		// Each tick adds the time since the last one: at least a frame, or the tick interval.
+		m_Timer += Mathf.Max(Time.deltaTime, m_TimeBetweenUpdates);
 		
-		// The clip plays for at least 0.24 seconds of ticks before the item is taken, so the
+		// The clip plays for at least 0.24 seconds before the item is taken, so the
 		// pickup lines up with the animation.
 		if(m_Timer >= 0.24f){
 			m_Timer = 0.0f;

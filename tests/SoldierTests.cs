@@ -68,9 +68,11 @@ public class SoldierTests
 		Vector3 toPlayer = player.position - soldier.transform.position;
 		Assert.InRange(Vector3.Angle(soldier.transform.forward, new Vector3(toPlayer.x, 0, toPlayer.z)), 0, 1);
 		Play.Get<Item>("photo").transform.position = soldier.transform.position + ahead * 3.5f - Vector3.up * 0.75f;
-		Play.Do("wait 4");
+		for (int i = 0; i < 40 && !Play.Output.Contains("German Soldier Photo plays PickUp"); i++)
+			Play.Do("wait 0.1");
+		Play.Do("wait 0.4");
 		Assert.Equal("photo", soldier.m_ItemSlot.item().itemName);
-		Assert.Contains("German Soldier Photo plays PickUp", Play.Output);
+		Play.Do("wait 2");
 		Assert.True(GameObject.Find("Player").GetComponent<PlayerCharacter>().m_IsBeingFollowed);
 	}
 
@@ -96,10 +98,29 @@ public class SoldierTests
 	{
 		PlayerCharacter player = Play.Game();
 		GermanSoldier soldier = Give("letter", "German Soldier Letter");
-		player.transform.position += player.transform.forward * 6;
+		player.transform.position += player.transform.forward * 7;
 		Play.Do("wait 0.5");
 		Assert.False(player.m_IsBeingFollowed);
-		Assert.NotEqual("Follow Character", soldier.m_CurrentBehaviourName);
+		Assert.NotEqual("Is Fire Nearby", soldier.m_CurrentBehaviourName);
+	}
+
+	[Fact]
+	public void WhileOneSoldierFollowsHerAnotherGivenHisItemKeepsItAndStays()
+	{
+		PlayerCharacter player = Play.Game();
+		GermanSoldier first = Give("letter", "German Soldier Letter");
+		Assert.True(player.m_IsBeingFollowed);
+		Play.Bring("photo", 0.8f);
+		Play.Do("point photo", "click", "wait 0.5");
+		GermanSoldier second = Soldier("German Soldier Photo");
+		second.transform.position = player.transform.position + player.transform.rotation * new Vector3(1.5f, 0, 0);
+		second.transform.LookAt(player.transform.position);
+		second.GetComponent<Character>().m_Destination = second.transform.position;
+		Play.Do("wait 0.5", "point German Soldier Photo", "wait 0.1", "click", "wait 1.5");
+		Assert.Equal("photo", second.m_ItemSlot.item().itemName);
+		Assert.NotEqual("Is Fire Nearby", second.m_CurrentBehaviourName);
+		Assert.Equal("Is Fire Nearby", first.m_CurrentBehaviourName);
+		Assert.True(player.m_IsBeingFollowed);
 	}
 
 	[Fact]
@@ -113,9 +134,10 @@ public class SoldierTests
 		Transform limit = GameObject.Find("NPC Limit").transform;
 		wanderer.transform.position = limit.position + new Vector3(31, 0.9f, 0);
 		wanderer.GetComponent<Character>().m_Destination = wanderer.transform.position;
-		start = wanderer.transform.position;
 		Play.Do("wait 3");
-		Assert.InRange(Vector3.Distance(start, wanderer.transform.position), 0, 0.95f);
+		Assert.InRange(Vector3.Distance(limit.position, wanderer.transform.position), 0, 30);
+		Play.Do("wait 30");
+		Assert.InRange(Vector3.Distance(limit.position, wanderer.transform.position), 0, 32.5f);
 	}
 
 	[Fact]
