@@ -125,9 +125,8 @@ public class Character : MonoBehaviour
 		// Candidates are other characters, the player and items; the loop below keeps only those
 		// within 5 units and 80 degrees of forward.
 		List<GameObject> visibleObjects = new List<GameObject>(GameObject.FindGameObjectsWithTag("Character")); //Find all objects with the tag character
-		// FindGameObjectWithTag returns null when there is no player, and CanSee would then throw
-		// on it.
 		visibleObjects.Add(GameObject.FindGameObjectWithTag("Player"));
+		visibleObjects.Remove(null); // FindGameObjectWithTag gives null when there is no player.
 		visibleObjects.AddRange(GameObject.FindGameObjectsWithTag("Item")); //Add all the objects with tag item too 
 		
 		visibleObjects.Remove(gameObject);

@@ -39,7 +39,7 @@ public class EndGraphic : MonoBehaviour {
 			// alpha bg starts with, at .38 per second.
 			float alpha = bg.color.a;
 			alpha -= Time.deltaTime * .38f;
-			Mathf.Clamp(alpha, 0, 1f);
+			alpha = Mathf.Clamp(alpha, 0, 1f);
 			bg.color = new Color(alpha, alpha, alpha, alpha);
 			if(bg.color.a <= 0) {
 				GlobalVars.scrollMenu = false;

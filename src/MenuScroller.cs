@@ -90,7 +90,7 @@ public class MenuScroller : MonoBehaviour {
 			intro.color = new Color(intro.color.r, intro.color.g, intro.color.b, upAlpha);
 			GUITexture[] children = GetComponentsInChildren<GUITexture>();
 			foreach(GUITexture t in children) {
-				t.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, upAlpha);
+				t.color = new Color(t.color.r, t.color.g, t.color.b, upAlpha);
 			}
 			// Music fades with the intro, from the volume recorded when it reached full alpha.
 			Camera.main.audio.volume = initVolume * upAlpha;
