@@ -70,6 +70,7 @@ public class SoldierTests
 		Play.Get<Item>("photo").transform.position = soldier.transform.position + ahead * 3.5f - Vector3.up * 0.75f;
 		for (int i = 0; i < 40 && !Play.Output.Contains("German Soldier Photo plays PickUp"); i++)
 			Play.Do("wait 0.1");
+		Assert.Contains("German Soldier Photo plays PickUp", Play.Output);
 		Play.Do("wait 0.4");
 		Assert.Equal("photo", soldier.m_ItemSlot.item().itemName);
 		Play.Do("wait 2");
