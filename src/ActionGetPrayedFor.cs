@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Reports Unsuccessful whether or not a player or character is visible.
+/// Succeeds when a visible player or character is praying.
 /// </summary>
 public class ActionGetPrayedFor : Action {
 	
@@ -14,9 +14,9 @@ public class ActionGetPrayedFor : Action {
 	public override ActionStatus UpdateAction() {
 		foreach(GameObject obj in m_Character.m_VisibleObjects)
 		{
-			if(obj.tag == "Player" || obj.tag == "Character")
+			if((obj.tag == "Player" || obj.tag == "Character") && obj.GetComponent<Character>().m_Praying)
 			{
-				return ActionStatus.Unsuccessful;
+				return ActionStatus.Successful;
 			}
 		}
 		
