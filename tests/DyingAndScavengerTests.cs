@@ -93,14 +93,13 @@ public class DyingAndScavengerTests
 	[Fact]
 	public void APrayingPlayerKeepsHimFromMoaningAndOnceSheLeavesHeDiesHappy()
 	{
-		Play.Game();
+		Transform player = Play.Game().transform;
 		Play.Hold("crucifix");
 		Play.Meet("Dying Soldier", 2.5f);
 		Play.Forget();
 		Play.Do("press Space", "release Space", "wait 4.5");
 		Assert.DoesNotContain("sound dying", Play.Output);
 		Assert.True(Dying().m_WarmthMeter.warmthUnits <= 0.25f);
-		Transform player = GameObject.Find("Player").transform;
 		player.position -= player.forward * 4;
 		Play.Do("wait 5.5");
 		Assert.Contains("has DIED HAPPILY :D!", Play.Output);
